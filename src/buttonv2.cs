@@ -240,9 +240,10 @@ void _repeat()
 // Use this for initialization
 void Start () {
 	if (side=="left") {
-	
+		GameObject.Find("player_left").GetComponent<AudioSource>().clip = music.GetComponent<musicset>().playlist_left[exg.cur_left];
 	}
 	else if (side=="right") {
+		GameObject.Find("player_right").GetComponent<AudioSource>().clip = music.GetComponent<musicset>().playlist_right[exg.cur_right];
 	}
 }
 
