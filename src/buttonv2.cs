@@ -81,6 +81,7 @@ void _prev() {
 		if (!exg.autonext) 
 		{
 			GameObject.Find("player_left").GetComponent<AudioSource>().Play();	
+			GameObject.Find("play_left").GetComponent<buttonv2>().SetSprite(pauseSprite);
 			GameObject.Find("play_left").GetComponent<buttonv2>().func = "pause";	
 		}
 		else
@@ -102,6 +103,7 @@ void _prev() {
 		if (!exg.autonext) 
 		{
 			GameObject.Find("player_right").GetComponent<AudioSource>().Play();	
+			GameObject.Find("play_right").GetComponent<buttonv2>().SetSprite(pauseSprite);
 			GameObject.Find("play_right").GetComponent<buttonv2>().func = "pause";	
 		}
 		else
@@ -175,8 +177,8 @@ void _repeat()
 			GameObject.Find("player_right").GetComponent<AudioSource>().time = 0;
 			GameObject.Find("play_right").GetComponent<buttonv2>().func = "play";
 			GameObject.Find("play_right").GetComponent<buttonv2>().SetSprite(playSprite);	
-			if (!GameObject.Find("player_right").GetComponent<AudioSource>().isPlaying)
-				GameObject.Find("play_right").SendMessage("OnClick");
+			if (!GameObject.Find("player_left").GetComponent<AudioSource>().isPlaying)
+				GameObject.Find("play_left").SendMessage("OnClick");
 		}
 
 	}

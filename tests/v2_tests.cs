@@ -32,6 +32,7 @@ public class v2_tests {
 		s.run("click prev_left");
 		Assert.Equal("left_track_3", left.clip.name);
 		Assert.True(left.isPlaying);
+		Assert.Equal("pause", icon("play_left"));
 		Assert.Equal("left_track_3", GameObject.Find("screen_left").transform.FindChild("Label").GetComponent<UILabel>().text);
 		s.run("click next_left");
 		Assert.Equal("left_track_1", left.clip.name);
@@ -73,5 +74,12 @@ public class v2_tests {
 		Assert.Equal("play", icon("play_left"));
 		Assert.True(right.isPlaying);
 		Assert.Equal("pause", icon("play_right"));
+		// Under repeat too, the ending deck hands play to the other one, not to itself.
+		s.run("click repeat_right");
+		wait(s, right.clip.length - right.time);
+		Assert.Equal("right_track_2", right.clip.name);
+		Assert.False(right.isPlaying);
+		Assert.True(left.isPlaying);
+		Assert.Equal("left_track_2", left.clip.name);
 	}
 }
