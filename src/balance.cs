@@ -36,8 +36,8 @@ void Update () {
 		val_right = val;
 	}
 	else if (val==0.5f) {
-		val_left=1f;
-		val_right=1f;
+		val_left=0.5f;
+		val_right=0.5f;
 	}
 	// Doubling stretches each half-range to 0..1: val 0.75 gives left 2*(1-0.75)=0.5, val 1 gives
 	// left 0; val 0.25 gives right 2*0.25=0.5.

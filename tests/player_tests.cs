@@ -21,6 +21,23 @@ public class player_tests {
 	}
 
 	[Fact]
+	public void crossfader_lowers_the_deck_away_from_its_side() {
+		scene s = new scene("v1");
+		AudioSource left = get<AudioSource>("player_left");
+		AudioSource right = get<AudioSource>("player_right");
+		s.run("slide volume_left 0.8");
+		s.run("slide balance 0.75");
+		Assert.Equal(0.4f, left.volume, 3);
+		Assert.Equal(1f, right.volume, 3);
+		s.run("slide balance 0.25");
+		Assert.Equal(0.8f, left.volume, 3);
+		Assert.Equal(0.5f, right.volume, 3);
+		s.run("doubleclick balance");
+		Assert.Equal(0.8f, left.volume, 3);
+		Assert.Equal(1f, right.volume, 3);
+	}
+
+	[Fact]
 	public void view_switch_flips_between_menu_and_player() {
 		scene s = new scene("v1");
 		s.run("click view");
