@@ -75,7 +75,8 @@ void build_v1() {
 			l.text = track.name;
 			l.color = new Color(0, 0, 0);
 		}
-		add("title", add("tabloid_" + side)).AddComponent<UILabel>();
+		GameObject tabloid = add("tabloid_" + side);
+		add("title", tabloid).AddComponent<UILabel>();
 		slider("seek_" + side, 0);
 		GameObject play = add("play_" + side);
 		foreach (string func in new string[] { "play", "next", "prev", "repeat" }) {
@@ -86,7 +87,7 @@ void build_v1() {
 			d.pauseSprite = "pause";
 			d.audiogrid = grid;
 			d.play = play;
-			d.tabloid = GameObject.Find("tabloid_" + side);
+			d.tabloid = tabloid;
 			d.func = func;
 			d.player = "player_" + side;
 			d.control = "seek_" + side;
@@ -223,7 +224,7 @@ public string show() {
 			+ ", loop " + on(a.loop);
 		buttom d = play.GetComponent<buttom>();
 		if (d == null) {
-			s += ", screen \"" + GameObject.Find("screen_" + side).transform.FindChild("Label").GetComponent<UILabel>().text + "\""
+			s += ", screen \"" + text("screen_" + side, "Label") + "\""
 				+ ", play button " + play.GetComponent<buttonv2>().func + " [" + play.transform.FindChild("icon").GetComponent<UISprite>().spriteName + "]\n";
 			continue;
 		}
@@ -232,12 +233,12 @@ public string show() {
 			Color c = d.audiogrid.transform.GetChild(n).FindChild("Label").GetComponent<UILabel>().color;
 			if (c.r != 0 || c.g != 0 || c.b != 0) rows += (rows == "" ? "" : " ") + n;
 		}
-		s += ", title \"" + d.tabloid.transform.FindChild("title").GetComponent<UILabel>().text + "\""
+		s += ", title \"" + text(d.tabloid.name, "title") + "\""
 			+ ", play button " + d.func + " [" + d.target.spriteName + "], row " + (rows == "" ? "none" : rows)
 			+ ", repeat " + on(d.repeat) + ", autonext " + on(d.autonext) + "\n";
 	}
 	AudioClip fired = GameObject.Find("player_fx").GetComponent<AudioSource>().lastOneShot;
-	s += "fx: screen \"" + GameObject.Find("screen_fx").transform.FindChild("Label").GetComponent<UILabel>().text + "\""
+	s += "fx: screen \"" + text("screen_fx", "Label") + "\""
 		+ ", fired " + (fired == null ? "none" : fired.name) + "\n";
 	change c2 = GameObject.Find("view").GetComponent<change>();
 	s += "view: [" + c2.target.spriteName + "]";
@@ -245,6 +246,13 @@ public string show() {
 		s += ", " + w.name + " alpha " + num(w.GetComponent<UIWidget>().alpha) + " depth " + w.GetComponent<UIWidget>().depth;
 	foreach (string e in errors) s += "\n" + e;
 	return s;
+}
+
+/// <summary>
+/// The text of the label that the named object holds as its child.
+/// </summary>
+public static string text(string name, string child) {
+	return GameObject.Find(name).transform.FindChild(child).GetComponent<UILabel>().text;
 }
 
 static string num(float v) {

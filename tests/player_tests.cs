@@ -61,7 +61,7 @@ public class player_tests {
 	public void effect_pad_picks_and_fires_the_effect() {
 		scene s = new scene("v1");
 		s.run("click fx_next");
-		Assert.Equal("FX 1", GameObject.Find("screen_fx").transform.FindChild("Label").GetComponent<UILabel>().text);
+		Assert.Equal("FX 1", scene.text("screen_fx", "Label"));
 		s.run("click fx_play");
 		Assert.Equal("effect_2", get<AudioSource>("player_fx").lastOneShot.name);
 	}

@@ -1,14 +1,11 @@
 using UnityEngine;
 using Xunit;
+using static player_tests;
 
 /// <summary>
 /// The v1 decks (buttom): each deck's tracks are the children of its grid.
 /// </summary>
 public class v1_tests {
-	static T get<T>(string name) where T : Component {
-		return player_tests.get<T>(name);
-	}
-
 	static Color row(string side, int n) {
 		return GameObject.Find("grid_" + side).transform.GetChild(n).FindChild("Label").GetComponent<UILabel>().color;
 	}
@@ -30,7 +27,7 @@ public class v1_tests {
 		Assert.True(left.isPlaying);
 		Assert.Equal(0f, row("left", 0).r);
 		Assert.NotEqual(0f, row("left", 1).r);
-		Assert.Equal("left_track_2", GameObject.Find("tabloid_left").transform.FindChild("title").GetComponent<UILabel>().text);
+		Assert.Equal("left_track_2", scene.text("tabloid_left", "title"));
 	}
 
 	[Fact]

@@ -1,15 +1,12 @@
 using System.Globalization;
 using UnityEngine;
 using Xunit;
+using static player_tests;
 
 /// <summary>
 /// The v2 decks (buttonv2): the tracks are the playlists of music's musicset.
 /// </summary>
 public class v2_tests {
-	static T get<T>(string name) where T : Component {
-		return player_tests.get<T>(name);
-	}
-
 	static string icon(string button) {
 		return GameObject.Find(button).transform.FindChild("icon").GetComponent<UISprite>().spriteName;
 	}
@@ -33,7 +30,7 @@ public class v2_tests {
 		Assert.Equal("left_track_3", left.clip.name);
 		Assert.True(left.isPlaying);
 		Assert.Equal("pause", icon("play_left"));
-		Assert.Equal("left_track_3", GameObject.Find("screen_left").transform.FindChild("Label").GetComponent<UILabel>().text);
+		Assert.Equal("left_track_3", scene.text("screen_left", "Label"));
 		s.run("click next_left");
 		Assert.Equal("left_track_1", left.clip.name);
 		Assert.True(left.isPlaying);
