@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Deck button whose behaviour is picked by func. Shared deck state (index single, repeat,
-/// autonext, e, toggle) lives on the component referenced by play, so all buttons of a deck must
-/// point to the same one.
+/// autonext, canhandover, takeover) lives on the component referenced by play, so all buttons of a
+/// deck must point to the same one.
 /// </summary>
 public class buttom : MonoBehaviour {
 public UISprite target;
@@ -18,8 +18,8 @@ public string control;
 public bool repeat;
 public bool autonext;
 public int single;
-private bool toggle;
-private bool e = true;
+private bool takeover;
+private bool canhandover = true;
 /// <summary>
 /// Wraps forward: with 5 tracks, index 4 goes to 0. The grid needs at least one child, since
 /// GetChild is called on the result.
@@ -57,23 +57,23 @@ void bbb (){
 }
 
 /// <summary>
-/// Hands playback to the other deck by raising its toggle, which its Update acts on. e is cleared
-/// here and set there, so only the deck holding e can hand over.
+/// Hands playback to the other deck by raising its takeover flag, which its Update acts on.
+/// canhandover is cleared here and set there, so only the deck holding it can hand over.
 /// </summary>
 void nextplayer () {
-	if ((transform.name=="play_left")&&(play.GetComponent<buttom>().e)) {
-		GameObject.Find("play_right").GetComponent<buttom>().toggle=true;
-		GameObject.Find("play_left").GetComponent<buttom>().toggle=false;
-		GameObject.Find("play_right").GetComponent<buttom>().e=true;
-		play.GetComponent<buttom>().e=!play.GetComponent<buttom>().e;
+	if ((transform.name=="play_left")&&(play.GetComponent<buttom>().canhandover)) {
+		GameObject.Find("play_right").GetComponent<buttom>().takeover=true;
+		GameObject.Find("play_left").GetComponent<buttom>().takeover=false;
+		GameObject.Find("play_right").GetComponent<buttom>().canhandover=true;
+		play.GetComponent<buttom>().canhandover=!play.GetComponent<buttom>().canhandover;
 		func="play";
 	  SetSprite(playSprite);
 	}
-	else if ((transform.name=="play_right")&&(play.GetComponent<buttom>().e)) {
-		GameObject.Find("play_right").GetComponent<buttom>().toggle=false;
-	  GameObject.Find("play_left").GetComponent<buttom>().toggle=true;
-		GameObject.Find("play_left").GetComponent<buttom>().e=true;
-		play.GetComponent<buttom>().e=!play.GetComponent<buttom>().e;
+	else if ((transform.name=="play_right")&&(play.GetComponent<buttom>().canhandover)) {
+		GameObject.Find("play_right").GetComponent<buttom>().takeover=false;
+	  GameObject.Find("play_left").GetComponent<buttom>().takeover=true;
+		GameObject.Find("play_left").GetComponent<buttom>().canhandover=true;
+		play.GetComponent<buttom>().canhandover=!play.GetComponent<buttom>().canhandover;
 		func="play";
 	SetSprite(playSprite);
 	}
@@ -86,7 +86,7 @@ void Update () {
 		if (play.GetComponent<buttom>().autonext) {
 			// This deck was just handed playback: advance unless repeat is on, play from the start
 			// and switch to pause state.
-			if (toggle) {	
+			if (takeover) {	
 				// The outgoing row is unhighlighted before the index moves; the new row is
 				// highlighted afterwards.
 				audiogrid.transform.GetChild(play.GetComponent<buttom>().single).FindChild("Label").GetComponent<UILabel>().color = new Color(0,0,0);
@@ -98,7 +98,7 @@ void Update () {
 				audiogrid.transform.GetChild(play.GetComponent<buttom>().single).FindChild("Label").GetComponent<UILabel>().color = new Color(255,255,255);
 		        tabloid.transform.FindChild("title").GetComponent<UILabel>().text = GameObject.Find(player).GetComponent<AudioSource>().clip.name;
 
-				play.GetComponent<buttom>().toggle=false;
+				play.GetComponent<buttom>().takeover=false;
 				func="pause";
 				SetSprite(pauseSprite);					
 			}				
