@@ -254,12 +254,12 @@ void OnClick ()
 	
 	// isrepeat is read from the play button, not this one, so next/prev honour the deck's repeat
 	// toggle.
-	bool il = false;
+	bool repeat = false;
 	if (side=="left") {
-		il = GameObject.Find("play_left").GetComponent<buttonv2>().isrepeat;	
+		repeat = GameObject.Find("play_left").GetComponent<buttonv2>().isrepeat;	
 	}
 	else if (side=="right") {
-		il = GameObject.Find("play_right").GetComponent<buttonv2>().isrepeat;	
+		repeat = GameObject.Find("play_right").GetComponent<buttonv2>().isrepeat;	
 	}
 
 	if (func=="play") 
@@ -278,14 +278,14 @@ void OnClick ()
 	else
 	if (func=="next") 
 	{
-		if (!il)
+		if (!repeat)
 			_next();
 		else
 			_repeat();
 	}
 	else		if (func=="prev") 
 	{
-		if (!il)
+		if (!repeat)
 			_prev();
 		else
 			_repeat();
