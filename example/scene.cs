@@ -240,9 +240,9 @@ public string show() {
 	AudioClip fired = GameObject.Find("player_fx").GetComponent<AudioSource>().lastOneShot;
 	s += "fx: screen \"" + text("screen_fx", "Label") + "\""
 		+ ", fired " + (fired == null ? "none" : fired.name) + "\n";
-	change c2 = GameObject.Find("view").GetComponent<change>();
-	s += "view: [" + c2.target.spriteName + "]";
-	foreach (GameObject w in c2.buttons)
+	change view = GameObject.Find("view").GetComponent<change>();
+	s += "view: [" + view.target.spriteName + "]";
+	foreach (GameObject w in view.buttons)
 		s += ", " + w.name + " alpha " + num(w.GetComponent<UIWidget>().alpha) + " depth " + w.GetComponent<UIWidget>().depth;
 	foreach (string e in errors) s += "\n" + e;
 	return s;
